@@ -113,10 +113,10 @@ public class player : MonoBehaviour
         sePuedeMover = false;
         PuedeAtacar = false;
 
-        GameObject espadaUspsr = Instantiate(espada, transform.position, transform.rotation);
+        GameObject nuevaEspada = Instantiate(espada, transform.position, transform.rotation);
         if (saludActual == saludMaxima)
         {
-            espadaUspsr.GetComponent<espada>().especial = true;
+            nuevaEspada.GetComponent<espada>().especial = true;
             sePuedeMover = true;
             poder = 1000;
 
@@ -131,23 +131,23 @@ public class player : MonoBehaviour
 
         if (direcionataque == 0)
         {
-            espadaUspsr.transform.Rotate(0, 0, 0);
-            espadaUspsr.GetComponent<Rigidbody2D>().AddForce(Vector2.up * poder);
+            nuevaEspada.transform.Rotate(0, 0, 0);
+            nuevaEspada.GetComponent<Rigidbody2D>().AddForce(Vector2.up * poder);
         }
         else if (direcionataque == 1)
         {
-            espadaUspsr.transform.Rotate(0, 0, 180);
-            espadaUspsr.GetComponent<Rigidbody2D>().AddForce(Vector2.up * -poder);
+            nuevaEspada.transform.Rotate(0, 0, 180);
+            nuevaEspada.GetComponent<Rigidbody2D>().AddForce(Vector2.up * -poder);
         }
         else if (direcionataque == 2)
         {
-            espadaUspsr.transform.Rotate(0, 0, -90);
-            espadaUspsr.GetComponent<Rigidbody2D>().AddForce(Vector2.right * poder);
+            nuevaEspada.transform.Rotate(0, 0, -90);
+            nuevaEspada.GetComponent<Rigidbody2D>().AddForce(Vector2.right * poder);
         }
         else if (direcionataque == 3)
         {
-            espadaUspsr.transform.Rotate(0, 0, 90);
-            espadaUspsr.GetComponent<Rigidbody2D>().AddForce(Vector2.right * -poder);
+            nuevaEspada.transform.Rotate(0, 0, 90);
+            nuevaEspada.GetComponent<Rigidbody2D>().AddForce(Vector2.right * -poder);
         }
     }
 }
